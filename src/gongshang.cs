@@ -12,7 +12,7 @@ namespace DrawBar
         public gongshang()
         {
             g_path.AddPath(draw_border(), false);
-            g_path.AddPath(draw_block(), false);
+            g_path.AddPath(draw_block(16, 16, 150), false);
         }
 
         /// <summary>
@@ -36,33 +36,6 @@ namespace DrawBar
            g_path_border.AddRectangle(new Rectangle(435, 10, 25, 425));
         
             return g_path_border;
-        }
-
-        /// <summary>
-        /// Fills 150 to 169 distinct random cells from the interior grid of indexes 1 to 16. There
-        /// are 256 cells, so the retry loop always finds a free one.
-        /// </summary>
-        private GraphicsPath draw_block()
-        {
-            bool[,] change = new bool[18, 18];
-            System.Random r = new System.Random();
-            int list_ch = 150 + r.Next(20);
-            GraphicsPath g_path_block = new GraphicsPath();
-            for (int i = 0; i < list_ch; i++)
-            {
-                int x;
-                int y;
-                // Draws again until an unused cell is found, so no square is added twice.
-                do
-                {
-                    x = r.Next(16) + 1;
-                    y = r.Next(16) + 1;
-                }
-                while (change[x, y] == true);
-                change[x, y] = true;
-                g_path_block.AddRectangle(new Rectangle(x * 25 + 10, y * 25 + 10, 25, 25));
-            }
-            return g_path_block;
         }
     }
 }
