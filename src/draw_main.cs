@@ -402,7 +402,7 @@ namespace DrawBar
         /// <summary>
         /// Joins the volume serial numbers of the C: and D: drives.
         /// </summary>
-        private string GetHD()
+        internal static string GetHD()
         {
             string Information = "";
             ManagementClass MClass = new ManagementClass
