@@ -354,6 +354,9 @@ namespace DrawBar
         private void panel_main_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             SolidBrush sb = new SolidBrush(Color.Black);
+            // A paint for only part of the panel (a resize under Mono, a tooltip) still draws the
+            // whole new pattern, so the old one is wiped first, else the two show as one.
+            panel_main.CreateGraphics().Clear(panel_main.BackColor);
             switch (bank_no)
             {
                 case 0:
