@@ -29,24 +29,22 @@ namespace DrawBar
             label_result = new Label();
 
             label_machine.Location = new Point(10, 23);
-            label_machine.Size = new Size(80, 20);
             label_machine.Font = new Font("黑体", 12);
             label_machine.Text = "机器码：";
 
             // Read-only, so the user can copy the code but not change it.
-            text_machine.Size = new Size(280, 9);
-            text_machine.Location = new Point(90, 20);
+            text_machine.Size = new Size(260, 9);
+            text_machine.Location = new Point(110, 20);
             text_machine.Font = new Font("宋体", 11);
             text_machine.ReadOnly = true;
             text_machine.Text = new Diskser().GetHardDiskID();
 
             label_sn.Location = new Point(10, 63);
-            label_sn.Size = new Size(80, 20);
             label_sn.Font = new Font("黑体", 12);
             label_sn.Text = "注册码：";
 
-            text_sn.Size = new Size(280, 9);
-            text_sn.Location = new Point(90, 60);
+            text_sn.Size = new Size(260, 9);
+            text_sn.Location = new Point(110, 60);
             text_sn.Font = new Font("宋体", 11);
 
             label_result.Location = new Point(10, 100);
