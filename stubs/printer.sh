@@ -9,8 +9,8 @@ if [ ! -x /usr/sbin/cupsd ] || [ ! -e /usr/lib/cups/backend/cups-pdf ]; then
 fi
 if ! pgrep -x cupsd > /dev/null; then
     /usr/sbin/cupsd
-    for i in $(seq 1 50); do lpstat -r > /dev/null 2>&1 && break; sleep 0.2; done
 fi
+for i in $(seq 1 50); do LC_ALL=C lpstat -r 2> /dev/null | grep -qx 'scheduler is running' && break; sleep 0.2; done
 if ! lpstat -v PDF > /dev/null 2>&1; then
     lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
 fi
