@@ -7,10 +7,9 @@ if [ ! -x /usr/sbin/cupsd ] || [ ! -e /usr/lib/cups/backend/cups-pdf ]; then
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q cups printer-driver-cups-pdf
 fi
-if ! pgrep -x cupsd > /dev/null; then
-    /usr/sbin/cupsd
-fi
-for i in $(seq 1 50); do LC_ALL=C lpstat -r 2> /dev/null | grep -qx 'scheduler is running' && break; sleep 0.2; done
+running() { LC_ALL=C lpstat -r 2> /dev/null | grep -qx 'scheduler is running'; }
+running || /usr/sbin/cupsd
+for i in $(seq 1 50); do running && break; sleep 0.2; done
 if ! lpstat -v PDF > /dev/null 2>&1; then
     lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd
 fi
