@@ -86,13 +86,15 @@ namespace DrawBar
             read_text.Close();
             file_text.Close();
 
-            string regularExpr = "^([+-]?)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
+            string regularExpr = "^([+-]?)(?=[.]?\\d)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
             System.Text.RegularExpressions.Regex usrLoginRgl = new System.Text.RegularExpressions.Regex(regularExpr);
             // The saved layout is used only when it has exactly four "|"-separated fields that all
-            // pass the number pattern. Otherwise the defaults stay.
+            // pass the number pattern, and its size gives at least a pixel. Otherwise the defaults
+            // stay.
             if ((read_str.Length == 4))
             {
-                if ((usrLoginRgl.IsMatch(read_str[0]) && usrLoginRgl.IsMatch(read_str[1]) && usrLoginRgl.IsMatch(read_str[2])) && usrLoginRgl.IsMatch(read_str[3]))
+                if ((usrLoginRgl.IsMatch(read_str[0]) && usrLoginRgl.IsMatch(read_str[1]) && usrLoginRgl.IsMatch(read_str[2])) && usrLoginRgl.IsMatch(read_str[3])
+                    && (int)(Double.Parse(read_str[2]) * 38.1) >= 1 && (int)(Double.Parse(read_str[3]) * 38.1) >= 1)
                 {
                     list_x = Double.Parse(read_str[0]);
                     list_y = Double.Parse(read_str[1]);
@@ -287,11 +289,11 @@ namespace DrawBar
         {
             double x_hao = 0;
             double y_hao = 0;
-            string regularExpr = "^([+-]?)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
+            string regularExpr = "^([+-]?)(?=[.]?\\d)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
             System.Text.RegularExpressions.Regex usrLoginRgl = new System.Text.RegularExpressions.Regex(regularExpr);
             string x = text_x.Text;
             string y = text_y.Text;
-            // The pattern also accepts "", "+", "-" and ".". The empty case is filtered here.
+            // The pattern needs a digit, so a lone sign or point is skipped like an empty box.
             if (!string.IsNullOrEmpty(x) && !string.IsNullOrEmpty(y))
             {
                 if (usrLoginRgl.IsMatch(x) && usrLoginRgl.IsMatch(y))
@@ -311,18 +313,22 @@ namespace DrawBar
         {
             double Width = 0;
             double Height = 0;
-            string regularExpr = "^([+-]?)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
+            string regularExpr = "^([+-]?)(?=[.]?\\d)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
             System.Text.RegularExpressions.Regex usrLoginRgl = new System.Text.RegularExpressions.Regex(regularExpr);
             string x = text_width.Text;
             string y = text_height.Text;
-            // Both boxes must be non-empty and pass the number pattern before the bitmap is
-            // resized.
+            // Both boxes must be non-empty, pass the number pattern and give at least a pixel
+            // before the bitmap is resized.
             if ((x != "") && (y != ""))
             {
                 if (usrLoginRgl.IsMatch(x) && usrLoginRgl.IsMatch(y))
                 {
                     Width = Double.Parse(x) * 38.1;
                     Height = Double.Parse(y) * 38.1;
+                    if ((int)Width < 1 || (int)Height < 1)
+                    {
+                        return;
+                    }
                     g_bmp.Dispose();
                     bmp2.Dispose();
 

@@ -31,7 +31,7 @@ namespace DrawBar.Tests
         [Fact]
         public void Settings_open_with_a_saved_layout_of_four_numbers_else_the_defaults()
         {
-            foreach (string saved in new[] { null, "1|2|3|4", "1|x|3|4", "1|2|3" })
+            foreach (string saved in new[] { null, "1|2|3|4", "1|x|3|4", "1|2|3", "-|2|3|4", "1|2|0|4" })
             {
                 if (saved != null)
                 {
@@ -58,12 +58,14 @@ namespace DrawBar.Tests
                 settings.text_height.Text = "0.5";
                 Assert.Equal(new Rectangle(76, 38, 76, 19), settings.pic.Bounds);
                 Assert.Equal(new Size(76, 19), settings.pic.Image.Size);
-                foreach (string entry in new[] { "", "abc", "1,5" })
+                foreach (string entry in new[] { "", "abc", "1,5", "-", "." })
                 {
                     settings.text_x.Text = entry;
                     settings.text_height.Text = entry;
                     Assert.Equal(new Rectangle(76, 38, 76, 19), settings.pic.Bounds);
                 }
+                settings.text_height.Text = "0";
+                Assert.Equal(new Size(76, 19), settings.pic.Image.Size);
             }
         }
 
