@@ -283,7 +283,8 @@ namespace DrawBar
 
         /// <summary>
         /// Saves the layout first, so it is stored even if printing fails. It then prints and
-        /// closes the settings window.
+        /// closes the settings window, or, when an entry is not a number, says so and leaves the
+        /// window open.
         /// </summary>
         private void print_start(object sender, EventArgs e)
         {
@@ -302,6 +303,11 @@ namespace DrawBar
                 PrinterResolution r = new PrinterResolution();
                 r.Kind = PrinterResolutionKind.Medium;
                 pd.Print();
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("左、上、宽、高须填数字。");
+                return;
             }
             finally
             {

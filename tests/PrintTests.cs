@@ -92,6 +92,10 @@ namespace DrawBar.Tests
             print_frame settings = OpenSettings();
             settings.text_x.Text = "1";
             settings.text_y.Text = "2";
+            settings.text_width.Text = "";
+            WhileOpen<Form>(() => Call(main, "print_start", settings.button_print, EventArgs.Empty), box => Assert.NotSame(settings, box));
+            Assert.False(settings.IsDisposed);
+            settings.text_width.Text = "1.5";
             Call(main, "print_start", settings.button_print, EventArgs.Empty);
             Assert.Equal("1|2|1.5|0.6", File.ReadAllText("guangda.hao"));
             Assert.True(settings.IsDisposed);

@@ -43,8 +43,9 @@ namespace DrawBar.Tests
         }
 
         /// <summary>
-        /// Runs open, which blocks in a modal loop until its window T closes: check runs on that
-        /// window once it is open, then the window is closed and a failed check is rethrown.
+        /// Runs open, which blocks in a modal loop until its window T closes: check runs on the
+        /// newest such window once it is open, then the window is closed and a failed check is
+        /// rethrown.
         /// </summary>
         protected static void WhileOpen<T>(Action open, Action<T> check) where T : Form
         {
@@ -52,7 +53,7 @@ namespace DrawBar.Tests
             EventHandler idle = null;
             idle = (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
                 if (form == null)
                 {
                     return;
