@@ -274,6 +274,8 @@ namespace DrawBar
                     g_bmp.FillPath(sb, c_path[i]);
                 }
             }
+            g_bmp.Dispose();
+            sb.Dispose();
 
             print_form_obj = new print_frame(bmp, bank_no);
             // The handler is attached to the new window's button each time, so printing uses that
@@ -360,9 +362,10 @@ namespace DrawBar
         private void panel_main_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             SolidBrush sb = new SolidBrush(Color.Black);
+            Graphics g_panel = panel_main.CreateGraphics();
             // A paint for only part of the panel (a resize under Mono, a tooltip) still draws the
             // whole new pattern, so the old one is wiped first, else the two show as one.
-            panel_main.CreateGraphics().Clear(panel_main.BackColor);
+            g_panel.Clear(panel_main.BackColor);
             switch (bank_no)
             {
                 case 0:
@@ -371,7 +374,7 @@ namespace DrawBar
                     n_path = new GraphicsPath();
                     n_path.AddEllipse(new Rectangle(new Point(220, 80), new Size(265, 265)));
                     n_path.AddEllipse(new Rectangle(new Point(240, 100), new Size(225, 225)));
-                    panel_main.CreateGraphics().FillPath(sb, n_path);
+                    g_panel.FillPath(sb, n_path);
                     for (int i = 0; i < 361; i++)
                     {
                         c_path[i] = new GraphicsPath();
@@ -383,7 +386,7 @@ namespace DrawBar
                         int _x = (int)(Math.Floor(Math.Cos(i * Math.PI / 180) * 112) + Oyp) + 350;
                         int _y = (int)(Math.Floor(Math.Sin(i * Math.PI / 180) * 112) + Ozp) + 210;
                         c_path[i].AddEllipse(new Rectangle(new Point(_x, _y), new Size(_width, _width)));
-                        panel_main.CreateGraphics().FillPath(sb, c_path[i]);
+                        g_panel.FillPath(sb, c_path[i]);
                     }
                     break;
 
@@ -399,7 +402,9 @@ namespace DrawBar
                     graphics_class = new gongshang();
                     break;
             }
-            panel_main.CreateGraphics().FillPath(sb, graphics_class.g_path);
+            g_panel.FillPath(sb, graphics_class.g_path);
+            g_panel.Dispose();
+            sb.Dispose();
         }
 
         private void button_reg_Click(object sender, EventArgs e)
