@@ -82,18 +82,18 @@ namespace DrawBar
             FileStream file_text = new FileStream(file_name + ".hao", FileMode.OpenOrCreate);
             StreamReader read_text = new StreamReader(file_text, System.Text.Encoding.Default);
             string read_hao = read_text.ReadToEnd();
-            string[] read_str = ( read_hao).Split('|');
+            string[] read_str = read_hao.Split('|');
             read_text.Close();
             file_text.Close();
 
             string regularExpr = "^([+-]?)(?=[.]?\\d)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
-            System.Text.RegularExpressions.Regex usrLoginRgl = new System.Text.RegularExpressions.Regex(regularExpr);
+            System.Text.RegularExpressions.Regex number_regex = new System.Text.RegularExpressions.Regex(regularExpr);
             // The saved layout is used only when it has exactly four "|"-separated fields that all
             // pass the number pattern, and its size gives at least a pixel. Otherwise the defaults
             // stay.
-            if ((read_str.Length == 4))
+            if (read_str.Length == 4)
             {
-                if ((usrLoginRgl.IsMatch(read_str[0]) && usrLoginRgl.IsMatch(read_str[1]) && usrLoginRgl.IsMatch(read_str[2])) && usrLoginRgl.IsMatch(read_str[3])
+                if (number_regex.IsMatch(read_str[0]) && number_regex.IsMatch(read_str[1]) && number_regex.IsMatch(read_str[2]) && number_regex.IsMatch(read_str[3])
                     && (int)(Double.Parse(read_str[2]) * 38.1) >= 1 && (int)(Double.Parse(read_str[3]) * 38.1) >= 1)
                 {
                     list_x = Double.Parse(read_str[0]);
@@ -274,8 +274,8 @@ namespace DrawBar
                 int diff_x = now_x - e.X;
                 int diff_y = now_y - e.Y;
                 pic.Location = new Point(pic.Location.X - diff_x, pic.Location.Y - diff_y);
-                double locat_x = (double)pic.Location.X / 38.1;
-                double locat_y = (double)pic.Location.Y / 38.1;
+                double locat_x = pic.Location.X / 38.1;
+                double locat_y = pic.Location.Y / 38.1;
                 text_x.Text = locat_x.ToString();
                 text_y.Text = locat_y.ToString();
             }
@@ -290,13 +290,13 @@ namespace DrawBar
             double x_hao = 0;
             double y_hao = 0;
             string regularExpr = "^([+-]?)(?=[.]?\\d)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
-            System.Text.RegularExpressions.Regex usrLoginRgl = new System.Text.RegularExpressions.Regex(regularExpr);
+            System.Text.RegularExpressions.Regex number_regex = new System.Text.RegularExpressions.Regex(regularExpr);
             string x = text_x.Text;
             string y = text_y.Text;
             // The pattern needs a digit, so a lone sign or point is skipped like an empty box.
             if (!string.IsNullOrEmpty(x) && !string.IsNullOrEmpty(y))
             {
-                if (usrLoginRgl.IsMatch(x) && usrLoginRgl.IsMatch(y))
+                if (number_regex.IsMatch(x) && number_regex.IsMatch(y))
                 {
                     x_hao = Double.Parse(x) * 38.1;
                     y_hao = Double.Parse(y) * 38.1;
@@ -311,21 +311,21 @@ namespace DrawBar
         /// </summary>
         private void update_size(object sender, EventArgs e)
         {
-            double Width = 0;
-            double Height = 0;
+            double width = 0;
+            double height = 0;
             string regularExpr = "^([+-]?)(?=[.]?\\d)\\d*[.]?\\d*$"; //匹配数字的正则表达式  
-            System.Text.RegularExpressions.Regex usrLoginRgl = new System.Text.RegularExpressions.Regex(regularExpr);
-            string x = text_width.Text;
-            string y = text_height.Text;
+            System.Text.RegularExpressions.Regex number_regex = new System.Text.RegularExpressions.Regex(regularExpr);
+            string w = text_width.Text;
+            string h = text_height.Text;
             // Both boxes must be non-empty, pass the number pattern and give at least a pixel
             // before the bitmap is resized.
-            if ((x != "") && (y != ""))
+            if ((w != "") && (h != ""))
             {
-                if (usrLoginRgl.IsMatch(x) && usrLoginRgl.IsMatch(y))
+                if (number_regex.IsMatch(w) && number_regex.IsMatch(h))
                 {
-                    Width = Double.Parse(x) * 38.1;
-                    Height = Double.Parse(y) * 38.1;
-                    if ((int)Width < 1 || (int)Height < 1)
+                    width = Double.Parse(w) * 38.1;
+                    height = Double.Parse(h) * 38.1;
+                    if ((int)width < 1 || (int)height < 1)
                     {
                         return;
                     }
@@ -335,11 +335,11 @@ namespace DrawBar
 
                     //注意以上两条的顺序
 
-                    bmp2 = new Bitmap((int)Width, (int)Height);
+                    bmp2 = new Bitmap((int)width, (int)height);
                     g_bmp = System.Drawing.Graphics.FromImage(bmp2);
-                    g_bmp.DrawImage(bmp1, new Rectangle(0, 0, (int)Width, (int)Height), new Rectangle(0, 0, bmp1.Size.Width, bmp1.Size.Height), GraphicsUnit.Pixel);
+                    g_bmp.DrawImage(bmp1, new Rectangle(0, 0, (int)width, (int)height), new Rectangle(0, 0, bmp1.Size.Width, bmp1.Size.Height), GraphicsUnit.Pixel);
 
-                    pic.Size = new Size((int)Width, (int)Height);
+                    pic.Size = new Size((int)width, (int)height);
                     pic.Image = bmp2;
                 }
             }
