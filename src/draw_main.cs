@@ -269,7 +269,7 @@ namespace DrawBar
             if (bank_no == 0)
             {
                 g_bmp.FillPath(sb, n_path);
-                for (int i = 0; i < 361; i++)
+                for (int i = 0; i < c_path.Length; i++)
                 {
                     g_bmp.FillPath(sb, c_path[i]);
                 }
@@ -332,23 +332,21 @@ namespace DrawBar
             float h = float.Parse(print_form_obj.text_height.Text) * 40;
             SolidBrush sb = new SolidBrush(Color.Black);
 
-            // path is the same object as graphics_class.g_path, so Transform changes the stored
-            // pattern itself.
-            System.Drawing.Drawing2D.GraphicsPath path = graphics_class.g_path;
             System.Drawing.Drawing2D.Matrix m = new System.Drawing.Drawing2D.Matrix();
             float w_zoom = w / panel_main.Size.Width;
             float h_zoom = h / panel_main.Size.Height;
             m.Scale(w_zoom, h_zoom);
             // Translate is applied before the scale, so the offset is scaled too.
             m.Translate(x, y);
-            path.Transform(m);
+            // Transform changes the stored pattern itself.
+            graphics_class.g_path.Transform(m);
             ev.Graphics.FillPath(sb, graphics_class.g_path);
 
             if (bank_no == 0)
             {
                 n_path.Transform(m);
                 ev.Graphics.FillPath(sb, n_path);
-                for (int i = 0; i < 361; i++)
+                for (int i = 0; i < c_path.Length; i++)
                 {
                     c_path[i].Transform(m);
                     ev.Graphics.FillPath(sb, c_path[i]);
@@ -375,16 +373,16 @@ namespace DrawBar
                     n_path.AddEllipse(new Rectangle(new Point(220, 80), new Size(265, 265)));
                     n_path.AddEllipse(new Rectangle(new Point(240, 100), new Size(225, 225)));
                     g_panel.FillPath(sb, n_path);
-                    for (int i = 0; i < 361; i++)
+                    for (int i = 0; i < c_path.Length; i++)
                     {
                         c_path[i] = new GraphicsPath();
                         // Each dot is 8 to 10 px wide and jittered by -2 to +1 px around a radius
                         // of 112 centred at (350, 210).
                         int _width = r.Next(3) + 8;
-                        int Oyp = r.Next(4) - 2;
-                        int Ozp = r.Next(4) - 2;
-                        int _x = (int)(Math.Floor(Math.Cos(i * Math.PI / 180) * 112) + Oyp) + 350;
-                        int _y = (int)(Math.Floor(Math.Sin(i * Math.PI / 180) * 112) + Ozp) + 210;
+                        int offset_x = r.Next(4) - 2;
+                        int offset_y = r.Next(4) - 2;
+                        int _x = (int)(Math.Floor(Math.Cos(i * Math.PI / 180) * 112) + offset_x) + 350;
+                        int _y = (int)(Math.Floor(Math.Sin(i * Math.PI / 180) * 112) + offset_y) + 210;
                         c_path[i].AddEllipse(new Rectangle(new Point(_x, _y), new Size(_width, _width)));
                         g_panel.FillPath(sb, c_path[i]);
                     }
